@@ -12,8 +12,8 @@ public class GarageScript : MonoBehaviour {
 	public GameObject GameEnvo;
 	public GameObject MainMenu;
 	public GameObject LevelSelection;
-	public CameraRotate cameraRotateScript ;
-	public CameraMove Camera_MoveScript ;
+	public RotationCamera cameraRotateScript ;
+	public ChangeCameraPos Camera_MoveScript ;
 
 	//-----------------------------------
 

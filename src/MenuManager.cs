@@ -61,8 +61,8 @@ public class MenuManager : MonoBehaviour
     public Text TotalStarstxt;
     public int[] TwoStarsTime;
     public int[] threeStartime;
-    public CameraRotate camerarotate_Script;
-    public CameraMove Cameramove_Script;
+    public RotationCamera camerarotate_Script;
+    public ChangeCameraPos Cameramove_Script;
 
     public GameObject Environment;
     public GameObject GarageEnvo;
