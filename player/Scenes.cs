@@ -120,7 +120,6 @@ public static class Scenes
 		c.Rateus_Panel = Obj("RatePrompt", hud);
 		c.loadingBG = Obj("Loading", hud);
 		c.parkingimage = Obj("ParkingImage", hud);
-		var fill = c.parkingimage.AddComponent<Image>();
 		c.Arrows = Obj("Arrows");
 		Add<lookAt>("Arrow", c.Arrows);
 		c.Parking_plane = Obj("ParkingPlane", x: 40);
@@ -157,7 +156,8 @@ public static class Scenes
 			p.Arrows = c.Arrows;
 			p.gamePlay = c.Game_Play;
 			p.parkingImgObject = c.parkingimage;
-			p.parkingImg = fill;
+			p.parkingImg = Add<Image>(name.Replace("Zone", "Fill"), c.parkingimage);
+			p.parkingImg.enabled = false;
 			p.triggerScript = marker;
 			return p;
 		}

@@ -142,6 +142,7 @@ public class MenuManager : MonoBehaviour
         }
         if(isGarageSelection == true)
         {
+            isGarageSelection = false;
             LevelSelection.SetActive(false);
             Play();
         }

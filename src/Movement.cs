@@ -69,9 +69,7 @@ public class Movement : MonoBehaviour
     }
     public void RandomlyAnimation()
     {
-        // The upper bound of the int overload is exclusive, so only 0 or 1 come out and case 2
-        // never runs.
-        int rndInt = Random.Range(0, 2);
+        int rndInt = Random.Range(0, 3);
         switch (rndInt)
         {
             case 0: anim.SetBool("Idle1", true); break;
