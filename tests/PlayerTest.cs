@@ -37,6 +37,15 @@ public abstract class PlayerTest
 		Run(commands);
 	}
 
+	/// <summary>Level n from the menu, past the intro, with button controls.</summary>
+	protected void Level(int n, params string[] commands)
+	{
+		Launch("MenuManager.PlayLevel " + n, "MenuManager.Go", "wait 0.1", "GameController.Skip", "GameController.selectControls 0");
+		Run(commands);
+	}
+
+	protected static GameController Controller => GameObject.Find("GameController").GetComponent<GameController>();
+
 	protected void Run(params string[] commands)
 	{
 		foreach (var command in commands)
