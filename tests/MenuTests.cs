@@ -87,11 +87,8 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void GoShowsLoadingAndGarageButtonLoadsTheLevelToo()
+	public void GarageButtonLoadsTheLevel()
 	{
-		Launch("MenuManager.PlayLevel 1", "MenuManager.Go");
-		Assert.Contains("+ MenuCanvas/LoadingScreen", output.ToString());
-		Assert.Equal(1, Application.loadedLevel);
 		Launch("MenuManager.Garage");
 		Assert.Equal(1, Application.loadedLevel);
 	}

@@ -20,6 +20,7 @@ public class StartTests : PlayerTest
 	public void GoAfterPlayLevelLoadsTheLevelWithTheChosenCar()
 	{
 		Launch("MenuManager.PlayLevel 2", "MenuManager.Go", "wait 0.1");
+		Assert.Contains("+ MenuCanvas/LoadingScreen", output.ToString());
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.True(Shown("Level2"));
 		Assert.False(Shown("Level1"));
