@@ -107,7 +107,10 @@ public static class Player
 		for (; frames > 0 && !SceneManager.quit; frames--)
 			SceneManager.Frame();
 		if (loads != SceneManager.loads)
+		{
 			Console.WriteLine("scene " + Application.loadedLevel);
+			SceneManager.Frame();
+		}
 		else
 			Changes(before);
 	}
