@@ -68,6 +68,7 @@ namespace UnityEngine.SceneManagement
 					b.Send("Start");
 				}
 			Trigger(exiting, "OnTriggerExit");
+			exiting.Clear();
 			Trigger(entering, "OnTriggerEnter");
 			inside.AddRange(entering);
 			entering.Clear();
@@ -111,8 +112,6 @@ namespace UnityEngine.SceneManagement
 				foreach (var b in carObject.components.OfType<MonoBehaviour>().ToArray())
 					b.Send(message, trigger.GetComponent<Collider>());
 			}
-			if (triggers == exiting)
-				exiting.Clear();
 		}
 	}
 }

@@ -155,10 +155,12 @@ public class LevelTests : PlayerTest
 	public void PickupBoardsThePassengerAndOpensTheDropOff()
 	{
 		Level(1, "enter PickupZone", "wait 2");
+		var zone = GameObject.Find("PickupZone").GetComponent<ParkingScirpt>();
 		Assert.Equal(0.5f, GameObject.Find("PickupFill").GetComponent<UnityEngine.UI.Image>().fillAmount, 1);
 		Run("speed 1.5", "wait 3");
-		Assert.False(Shown("Passenger") && Position("MainCamera").Equals(Position("ParkingCam")));
+		Assert.Equal(2f, zone.timer, 1);
 		Run("exit PickupZone");
+		Assert.Equal(0f, zone.timer);
 		Assert.False(Shown("ParkingImage"));
 		Run("speed 1", "enter PickupZone", "wait 4.1");
 		Assert.Equal(Position("ParkingCam"), Position("MainCamera"));
