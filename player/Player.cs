@@ -125,8 +125,8 @@ public static class Player
 	}
 
 	/// <summary>
-	/// Every active object, a line each, with its text, fill or the animator's set parameters:
-	/// indented under its parent, or with its path.
+	/// Every active object, a line each, with its text, fill, the animator's set parameters or
+	/// `frozen` for a rigidbody held still: indented under its parent, or with its path.
 	/// </summary>
 	static List<string> Lines(bool paths)
 	{
@@ -147,6 +147,8 @@ public static class Player
 				line += FormattableString.Invariant($" fill={image.fillAmount:0.00}");
 			if (c is Animator animator && animator.set?.Count > 0)
 				line += " [" + string.Join(" ", animator.set) + "]";
+			if (c is Rigidbody body && body.constraints != RigidbodyConstraints.None)
+				line += " frozen";
 		}
 		lines.Add(prefix + line);
 		foreach (var child in o.transform.children.Where(t => t.gameObject.activeSelf))
