@@ -95,18 +95,7 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>()
 		{
-			if (!activeInHierarchy)
-				return default;
-			var own = GetComponent<T>();
-			if (own != null)
-				return own;
-			foreach (var child in transform.children)
-			{
-				var found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null)
-					return found;
-			}
-			return default;
+			return Tree().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 
 		public T AddComponent<T>() where T : Component, new()
