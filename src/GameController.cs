@@ -145,8 +145,8 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// This runs every second, so while a clear or fail flag stays set, LevelClear or GameOver is
-	/// invoked again each second. The iscallonce and IsGameOverSound flags keep the reward and the
-	/// sounds to a single run.
+	/// invoked again each second. LevelClear returns at once after its first run, which sets
+	/// isgaming to false, and IsGameOverSound keeps the fail sound to a single run.
 	/// </summary>
 	void UpdateTime ()
 {
@@ -328,7 +328,7 @@ public class GameController : MonoBehaviour
 	{
 		AdmobAd.Instance().ShowInterstitialAd();
 		AdmobAd.Instance().LoadInterstitialAd(true);
-		if (PlayerPrefs.GetInt ("Music") == 0) 
+		if (PlayerPrefs.GetInt ("Sound") == 0) 
 		{
 			bgMusic.enabled = true;
 			AudioListener.volume = 1.0f;
@@ -383,6 +383,8 @@ public class GameController : MonoBehaviour
 
 	public void LevelClear()
 	{
+		if (!isgaming)
+			return;
 	
 		if (Advertisement.isReady()) 
 		{

@@ -120,7 +120,12 @@ public class GarageScript : MonoBehaviour {
 		MainMenu.SetActive (true);
 		Camera_MoveScript.enabled = true;
 		cameraRotateScript.enabled = true;
+		vehicles [vehicleCounter].SetActive (false);
 		vehicleCounter = 0;
+		vehicles [0].SetActive (true);
+		updateVehicleName (0);
+		updateCashOptions (0);
+		updateCarStats (0);
     }
 
 	public void Ok()

@@ -328,9 +328,7 @@ public class MenuManager : MonoBehaviour
             musicSource.enabled = false;
             musicOnOff[1].SetActive(true);
             musicOnOff[0].SetActive(false);
-            // buttonsource, not musicSource, is stopped or played here, so the click clip started
-            // above is also affected.
-            buttonsource.Stop();
+            musicSource.Stop();
         }
         else
         {
@@ -339,7 +337,7 @@ public class MenuManager : MonoBehaviour
             musicSource.enabled = true;
             musicOnOff[1].SetActive(false);
             musicOnOff[0].SetActive(true);
-            buttonsource.Play();
+            musicSource.Play();
         }
     }
     //Sound On off

@@ -29,6 +29,9 @@ public class PeopleScript : MonoBehaviour
         {
             // An exclusive upper bound of 3 gives 0 to 2, so all three idles can play.
             int rndInt = Random.Range(0, 3);
+            anim.SetBool("Idle1", false);
+            anim.SetBool("Idle2", false);
+            anim.SetBool("Idle3", false);
             switch (rndInt)
             {
                 case 0: anim.SetBool("Idle1", true); break;

@@ -28,6 +28,10 @@ public class GarageTests : PlayerTest
 		Assert.Equal("Hatchback", Text("VehicleName"));
 		Assert.True(Shown("OkButton"));
 		Assert.False(Shown("BuyButton"));
+		Run("GarageScript.carSelectionOptions 2", "GarageScript.Menu", "MenuManager.Play");
+		Assert.Equal("Hatchback", Text("VehicleName"));
+		Assert.True(Shown("Hatchback") && Shown("OkButton"));
+		Assert.False(Shown("Jeep"));
 	}
 
 	[Fact]

@@ -191,6 +191,8 @@ public class LevelTests : PlayerTest
 		Assert.False(GameController.islevelCleared);
 		Run("wait 0.2");
 		Assert.True(GameController.islevelCleared);
+		Run("wait 6");
+		Assert.Single(output.ToString().Split('\n'), "LevelComplete");
 	}
 
 	[Fact]
