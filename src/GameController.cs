@@ -69,15 +69,15 @@ public class GameController : MonoBehaviour
 
     if (GarageScript.vehicleCounter == 0)
     {
-      car = Instantiate(Cars[0], IntsPoint.transform.position, IntsPoint.transform.rotation) as GameObject;
+      car = Instantiate(Cars[0], IntsPoint.transform.position, IntsPoint.transform.rotation);
     }
     if (GarageScript.vehicleCounter == 1)
     {
-      car = Instantiate(Cars[1], IntsPoint.transform.position, IntsPoint.transform.rotation) as GameObject;
+      car = Instantiate(Cars[1], IntsPoint.transform.position, IntsPoint.transform.rotation);
     }
     if (GarageScript.vehicleCounter == 2)
     {
-      car = Instantiate(Cars[2], IntsPoint.transform.position, IntsPoint.transform.rotation) as GameObject;
+      car = Instantiate(Cars[2], IntsPoint.transform.position, IntsPoint.transform.rotation);
     }
 }
  

@@ -37,10 +37,10 @@ namespace UnityEngine
 		/// Copies a GameObject with its children and components; fields pointing into the original
 		/// point into the copy. The copy is placed, added to the scene and woken at once.
 		/// </summary>
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			var map = new Dictionary<object, object>();
-			var copy = ((GameObject)original).Copy(null, map);
+			var copy = (original as GameObject).Copy(null, map);
 			foreach (var c in map.Values.OfType<Component>())
 			{
 				for (var type = c.GetType(); type != typeof(Object); type = type.BaseType)
@@ -56,7 +56,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.Add();
 			copy.Wake();
-			return copy;
+			return copy as T;
 		}
 	}
 
