@@ -12,7 +12,7 @@ public class MenuManager : MonoBehaviour
 {
     /// <summary>
     /// Stored values for the "Sound" and "Music" keys: 0 means on, 1 means off. The toggles below
-    /// compare against the literal 0, so these must stay 0 and 1.
+    /// compare against ON; GameController reads the literals, so these must stay 0 and 1.
     /// </summary>
     private const int ON = 0;
     private const int OFF = 1;
@@ -104,15 +104,15 @@ public class MenuManager : MonoBehaviour
             PlayerPrefs.SetInt("FirstTime", 1);
             PlayerPrefs.SetInt("Sound", ON);
             PlayerPrefs.SetInt("Music", ON);
-            soundStatus = 0;
-            musicStatus = 0;
+            soundStatus = ON;
+            musicStatus = ON;
         }
         else
         {
             if (PlayerPrefs.GetInt("Music") == OFF)
             {
                 musicSource.enabled = false;
-                musicStatus = 1;
+                musicStatus = OFF;
                 musicOnOff[1].SetActive(true);
                 musicOnOff[0].SetActive(false);
             }
@@ -121,7 +121,7 @@ public class MenuManager : MonoBehaviour
                 buttonsource.enabled = false;
                 soundOnOff[1].SetActive(true);
                 soundOnOff[0].SetActive(false);
-                soundStatus = 1;
+                soundStatus = OFF;
             }
         }
         // Lock overlays are refreshed before choosing a panel, so the level list is already
@@ -321,10 +321,10 @@ public class MenuManager : MonoBehaviour
         buttonsource.PlayOneShot(ButtonPress, 0.5f);
         // 0 means on, so this branch turns music off. The saved value, musicStatus and the icon
         // pair are kept in step.
-        if (PlayerPrefs.GetInt("Music") == 0)
+        if (PlayerPrefs.GetInt("Music") == ON)
         {
-            PlayerPrefs.SetInt("Music", 1);
-            musicStatus = 1;
+            PlayerPrefs.SetInt("Music", OFF);
+            musicStatus = OFF;
             musicSource.enabled = false;
             musicOnOff[1].SetActive(true);
             musicOnOff[0].SetActive(false);
@@ -332,8 +332,8 @@ public class MenuManager : MonoBehaviour
         }
         else
         {
-            PlayerPrefs.SetInt("Music", 0);
-            musicStatus = 0;
+            PlayerPrefs.SetInt("Music", ON);
+            musicStatus = ON;
             musicSource.enabled = true;
             musicOnOff[1].SetActive(false);
             musicOnOff[0].SetActive(true);
@@ -346,12 +346,12 @@ public class MenuManager : MonoBehaviour
         buttonsource.PlayOneShot(ButtonPress, 0.5f);
         // Turning sound off pauses AudioListener, which silences every source, music included.
         // Turning it back on also resets listener volume to 1.
-        if (PlayerPrefs.GetInt("Sound") == 0)
+        if (PlayerPrefs.GetInt("Sound") == ON)
         {
-            PlayerPrefs.SetInt("Sound", 1);
+            PlayerPrefs.SetInt("Sound", OFF);
 
             buttonsource.enabled = false;
-            soundStatus = 1;
+            soundStatus = OFF;
             AudioListener.pause = true;
             soundOnOff[1].SetActive(true);
             soundOnOff[0].SetActive(false);
@@ -359,9 +359,9 @@ public class MenuManager : MonoBehaviour
         }
         else
         {
-            PlayerPrefs.SetInt("Sound", 0);
+            PlayerPrefs.SetInt("Sound", ON);
             buttonsource.enabled = true;
-            soundStatus = 0;
+            soundStatus = ON;
             AudioListener.volume = 1f;
             AudioListener.pause = false;
             soundOnOff[1].SetActive(false);
